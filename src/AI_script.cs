@@ -60,6 +60,7 @@ public class AI_script : MonoBehaviour
         animation["crawl"].layer = -1;
         animation["stand"].layer = -1;
 
+        RunWalkRange();
         WalkSet(); // selecting walk speed
 
         ai_follow_script = (AIFollow)GetComponent(typeof(AIFollow));
@@ -146,7 +147,7 @@ public class AI_script : MonoBehaviour
     }
 
 
-    public virtual void  ApplyDamage( int damage_zombie  )
+    public virtual void  ApplyDamage( float damage_zombie  )
 	{
         life -= damage_zombie;
 
