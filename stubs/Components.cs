@@ -112,6 +112,17 @@ namespace UnityEngine
     {
         public Material material = new Material();
 
+        // Showing or hiding goes to the log.
+        public new bool enabled
+        {
+            get => base.enabled;
+            set
+            {
+                if (value != base.enabled) Engine.Log((value ? "shown " : "hidden ") + name);
+                base.enabled = value;
+            }
+        }
+
         internal override Component Copy()
         {
             Renderer r = (Renderer)base.Copy();

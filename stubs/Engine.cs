@@ -112,10 +112,10 @@ namespace UnityEngine
                     if (a.isTrigger && a.gameObject != b.gameObject
                         && Vector3.Distance(a.transform.position, b.transform.position) < a.radius + b.radius)
                         now.Add((a, b));
-            foreach (var (trigger, other) in now.Except(touching))
-                trigger.SendMessage("OnTriggerEnter", other, SendMessageOptions.DontRequireReceiver);
             foreach (var (trigger, other) in touching.Except(now))
                 trigger.SendMessage("OnTriggerExit", other, SendMessageOptions.DontRequireReceiver);
+            foreach (var (trigger, other) in now.Except(touching))
+                trigger.SendMessage("OnTriggerEnter", other, SendMessageOptions.DontRequireReceiver);
             touching = now;
         }
 
@@ -178,7 +178,7 @@ namespace UnityEngine
             foreach (Component copy in copies.Values.OfType<Component>())
                 foreach (FieldInfo f in copy.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                     if (f.GetValue(copy) is Object v && copies.TryGetValue(v, out Object mapped)) f.SetValue(copy, mapped);
-            Log("made " + root.name);
+            Log($"made {root.name} at {position}");
             return copies[original];
         }
 
