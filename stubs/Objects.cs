@@ -81,7 +81,6 @@ namespace UnityEngine
 
         public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
             Engine.Send(new[] { this }, method, value, options);
-        public void SendMessage(string method, SendMessageOptions options) => SendMessage(method, null, options);
         public void SendMessageUpwards(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
             Engine.Send(Ancestors(), method, value, options);
         public void SendMessageUpwards(string method, SendMessageOptions options) => SendMessageUpwards(method, null, options);
@@ -96,7 +95,7 @@ namespace UnityEngine
 
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public Transform transform => gameObject.transform;
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public string tag => gameObject.tag;
         public Animation animation => (Animation)GetComponent(typeof(Animation));
         public AudioSource audio => (AudioSource)GetComponent(typeof(AudioSource));
         public Renderer renderer => (Renderer)GetComponent(typeof(Renderer));
@@ -108,7 +107,6 @@ namespace UnityEngine
 
         public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
             gameObject.SendMessage(method, value, options);
-        public void SendMessage(string method, SendMessageOptions options) => gameObject.SendMessage(method, options);
         public void SendMessageUpwards(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
             gameObject.SendMessageUpwards(method, value, options);
         public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
