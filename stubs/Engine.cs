@@ -44,10 +44,7 @@ namespace UnityEngine
         public static void Clear()
         {
             foreach (GameObject g in all)
-            {
-                g.destroyed = true;
-                g.components.ForEach(c => c.destroyed = true);
-            }
+                g.MarkDestroyed();
             all.Clear();
             destroys.Clear();
             routines.Clear();
@@ -210,10 +207,7 @@ namespace UnityEngine
             if (obj is GameObject g)
             {
                 foreach (GameObject x in g.Tree().ToList())
-                {
-                    x.destroyed = true;
-                    x.components.ForEach(c => c.destroyed = true);
-                }
+                    x.MarkDestroyed();
                 g.transform.parent = null;
                 all.RemoveAll(x => x.destroyed);
             }

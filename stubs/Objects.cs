@@ -51,6 +51,13 @@ namespace UnityEngine
         public bool activeInHierarchy => active && inScene && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public void SetActive(bool value) => active = value;
 
+        // Once destroyed, the object and its components compare equal to null.
+        internal void MarkDestroyed()
+        {
+            destroyed = true;
+            components.ForEach(c => c.destroyed = true);
+        }
+
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
