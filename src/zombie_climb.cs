@@ -14,8 +14,9 @@ public class zombie_climb : MonoBehaviour {
 	{
 		yield return new WaitForSeconds (3.4f);
 		Destroy(gameObject);
-		Instantiate(zombie, new Vector3(transform.position.x , 0.25f , transform.position.z ), transform.rotation);
-		CopyTransformsRecurse (transform, zombie);
+		Transform new_zombie = (Transform)Instantiate(zombie, transform.position, transform.rotation);
+		CopyTransformsRecurse (transform, new_zombie);
+		new_zombie.position = new Vector3(transform.position.x , 0.25f , transform.position.z );
 	}
 	
 	// Update is called once per frame

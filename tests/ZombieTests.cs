@@ -16,6 +16,8 @@ public class ZombieTests
         Game.Run(8);
         Assert.Equal(2, GameObject.FindGameObjectsWithTag("zombie").Length);
         Assert.Equal(2, Get<AI_MAIN>("ai_main").zombie);
+        Transform prefab = ((zombie_climb)Get<instant_zombie>("spawn").zombie.GetComponent(typeof(zombie_climb))).zombie;
+        Assert.Equal(Vector3.zero, prefab.position); // the climber's pose goes onto the clone, not the prefab
     }
 
     [Fact]
