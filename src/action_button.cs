@@ -66,6 +66,7 @@ public class action_button : MonoBehaviour
                         {
                             Set_trigger_active(false);
                             Set_quest_object(null); //null means = noaction
+                            return; // check_object is null now, as after "main_quest" below
                         }
                     }
 
