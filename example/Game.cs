@@ -174,7 +174,7 @@ public static class Game
         camera.AddComponent<game_GUI>();
         camera.AddComponent<quit_script>();
         Audio(camera);
-        camera.AddComponent<shoot_ray>().qwe = Sound("ammo");
+        camera.AddComponent<shoot_ray>().ammo_sound = Sound("ammo");
         camera.AddComponent<Crosshair>().crosshairTexture = new Texture2D(32, 32) { name = "crosshair" };
         Make("weapon_camera", parent: camera);
         Sphere(Make("weapon_indicator", "weapon_indicator", 0.4f, 0.2f, 1, camera), 0.1f);

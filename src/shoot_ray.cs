@@ -4,7 +4,7 @@ public class shoot_ray : MonoBehaviour {
 	
 	
 	public float distance ;
-public AudioClip qwe ;
+public AudioClip ammo_sound ;
 	public GameObject weapon_indicator ;
 	
 	// Use this for initialization
@@ -32,7 +32,7 @@ public AudioClip qwe ;
 					// An ammo crate refills clips only from 3 units away or closer; with an empty
 					// magazine it starts a reload right away.
 					if(distance <= 3){
-					audio.PlayOneShot(qwe );
+					audio.PlayOneShot(ammo_sound );
 						machine.clips = machine.max_clips ;
 						// This is false only when max_clips is 0.
 						if(machine.bulletsLeft ==0 && machine.clips != 0)
