@@ -83,13 +83,13 @@ public class AI_MAIN : MonoBehaviour
             // Turning off my_MSP on the player stops further input from it once dead.
             my_MSP_script.enabled = false;
 			
-			GameObject KNIFE_dest = GameObject.Find("WEAPON");
-            GameObject KNIFE_CAMERA_dest = GameObject.Find("weapon_camera");
-            GameObject KNIFE_FIRE_dest = GameObject.Find("Fire");
+			GameObject weapon_dest = GameObject.Find("WEAPON");
+            GameObject weapon_camera_dest = GameObject.Find("weapon_camera");
+            GameObject fire_dest = GameObject.Find("Fire");
 
-            Destroy(KNIFE_dest);
-            Destroy(KNIFE_CAMERA_dest);
-            Destroy(KNIFE_FIRE_dest);
+            Destroy(weapon_dest);
+            Destroy(weapon_camera_dest);
+            Destroy(fire_dest);
 			
 			GUI.skin = menu_skin;
 			 if(GUI.Button(new Rect(Screen.width / 2 - 100, Screen.height / 2 - 60, 200, 60),"replay"))
