@@ -205,7 +205,6 @@ public class MachineGun : MonoBehaviour
 		audio.PlayOneShot(fire);
 		animation.PlayQueued("fire",QueueMode.PlayNow);
 		
-		Vector3 direction = transform.TransformDirection(Vector3.forward);
         RaycastHit hit = new RaycastHit();
 	    // The ray starts at the main camera, not the gun, so hits match the crosshair.
 	    if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.TransformDirection(Vector3.forward),out hit, range))
