@@ -50,7 +50,7 @@ public class on_off_script : MonoBehaviour {
 					if(main_trigger_script.single)
 						main_trigger_script.main_trigger_index ++;
 					else
-						if(main_trigger_script.current_index == index - 1) //index - 1: index ye 1..2..3 a main trigger c 0,1,2
+						if(main_trigger_script.current_index == index - 1) //index - 1: switch indices run 1, 2, 3 while current_index counts from 0
 						{
 							main_trigger_script.current_index ++;
 							main_trigger_script.main_trigger_index ++;
